@@ -17,19 +17,24 @@ namespace Example
             new GameObject("BepInEx_Manager").AddComponent(plugin);
         }
 
-        private static void Main()
+        public static CharacterDrop Play()
         {
             var greyling = new GameObject("Greyling");
             greyling.AddComponent(typeof(CharacterDrop));
             LoadPlugin();
             PrefabManager.Instance.RegisterPrefabs(greyling);
             PrefabManager.Instance.RegisterPrefabs(greyling);
+            return greyling.GetComponent<CharacterDrop>();
+        }
 
+        private static void Main()
+        {
+            CharacterDrop greylingDrop = Play();
             foreach (var item in ItemManager.Instance.Items)
             {
                 Console.WriteLine($"Registered item: {item.ItemPrefab.name}");
             }
-            foreach (var drop in greyling.GetComponent<CharacterDrop>().m_drops)
+            foreach (var drop in greylingDrop.m_drops)
             {
                 Console.WriteLine($"Greyling drop: {drop.m_prefab?.name} x{drop.m_amountMin}-{drop.m_amountMax} at chance {drop.m_chance}");
             }

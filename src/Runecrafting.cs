@@ -31,6 +31,7 @@ namespace Runecrafting
         public static GameObject LesserHeimdall;
         public static GameObject LesserThor;
         public static GameObject LesserNjord;
+        public static GameObject LesserSigil;
 
         public static bool isModded = true;
         #endregion
@@ -73,6 +74,7 @@ namespace Runecrafting
                 LesserHeimdall = MyBundle.LoadAsset<GameObject>("rc_lesser_heimdall");
                 LesserThor = MyBundle.LoadAsset<GameObject>("rc_lesser_thor");
                 LesserNjord = MyBundle.LoadAsset<GameObject>("rc_lesser_njord");
+                LesserSigil = MyBundle.LoadAsset<GameObject>("rc_lesser_sigil");
             }
             catch (Exception ex)
             {
@@ -103,6 +105,9 @@ namespace Runecrafting
 
                 var njord = new CustomItem(LesserNjord, true);
                 ItemManager.Instance.AddItem(njord);
+
+                var sigil = new CustomItem(LesserSigil, true);
+                ItemManager.Instance.AddItem(sigil);
             }
             catch (Exception ex)
             {
@@ -114,6 +119,7 @@ namespace Runecrafting
         #region [Mob Drops]
         private void AddDrops()
         {
+            PrefabManager.OnPrefabsRegistered -= AddDrops;
             try
             {
                 GameObject lesser_sigil = PrefabManager.Instance.GetPrefab("RC_Lesser_Sigil");
@@ -121,7 +127,7 @@ namespace Runecrafting
                 GameObject greyling = PrefabManager.Instance.GetPrefab("Greyling");
                 CharacterDrop greyling_characterDrop = greyling.GetComponent<CharacterDrop>();
                 // This edits the shared prefab, so every Greyling spawned afterwards carries the
-                // extra entry. Each call appends one more entry rather than replacing any.
+                // extra entry. Only the first game start adds it.
                 greyling_characterDrop.m_drops.Add(new CharacterDrop.Drop()
                 {
                     m_amountMin = 1,

@@ -79,7 +79,7 @@ namespace Jotunn.Managers
     {
         public static ItemManager Instance { get; } = new ItemManager();
 
-        public List<Entities.CustomItem> Items { get; } = new List<Entities.CustomItem>();
+        public readonly List<Entities.CustomItem> Items = new();
 
         public void AddItem(Entities.CustomItem customItem)
         {
@@ -93,7 +93,7 @@ namespace Jotunn.Managers
 
         public static event Action OnPrefabsRegistered;
 
-        private readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+        private readonly Dictionary<string, GameObject> prefabs = new();
 
         // A game start: the game's prefabs and the added items become game prefabs.
         public void RegisterPrefabs(params GameObject[] gamePrefabs)
