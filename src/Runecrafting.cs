@@ -54,7 +54,7 @@ namespace Runecrafting
             try
             {
                 // The bundle name must match the embedded resource name in this assembly.
-                MyBundle = AssetUtils.LoadAssetBundleFromResources("lesser_sigils", System.Reflection.Assembly.GetExecutingAssembly());
+                MyBundle = AssetUtils.LoadAssetBundleFromResources("lesser_sigils", Assembly.GetExecutingAssembly());
             }
             catch (Exception ex)
             {
